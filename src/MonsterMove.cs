@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MonsterMove : MonoBehaviour {
+    public Transform player;
+    public PlayerMovement pm;
+    /// <summary>
+    /// Static and never reset, so speed-ups from PlayerMovement persist into later runs.
+    /// </summary>
+    public static float speed = 5;
+    private CharacterController charCon;
+
+    private void Start()
+    {
+        charCon = GetComponent<CharacterController>();
+    }
+
+    void Update () {
+        // The monster stays still until the player presses Return.
+        if (pm.play)
+        {
+            transform.LookAt(player);
+            transform.position += transform.forward * speed * Time.deltaTime;
+        }
+    }
+    /// <summary>
+    /// Any trigger contact with the object named "viking" ends the run.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.name == "viking")
+        {
+            GameOver();
+        }
+    }
+    void GameOver()
+    {
+        SceneManager.LoadScene(3);
+    }
+}
