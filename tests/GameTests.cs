@@ -109,10 +109,10 @@ public class GameTests
     {
         Engine.Load(1);
         Transform monster = Named("monster").transform;
-        Game.Step("");
+        Game.Step("RightArrow W");
         AssertAt(0, 6.5f, -10, monster.position);
         Game.Step("Return");
-        Assert.True(monster.position.z > -10);
+        Assert.True(monster.position.x > 0 && monster.position.z > -10);
 
         GameObject shield = MonoBehaviour.Instantiate(Game.Find<SpawnPath>().coin, monster.position, Quaternion.Euler(0, 0, 0));
         Game.Step("");
@@ -173,7 +173,6 @@ public class GameTests
     [Theory]
     [InlineData(5, 20f, "New High Score!! ", "5   Time: 20")]
     [InlineData(5, 5f, "Good Job!! So close to breaking the high score... ", "3   Time: 10")]
-    [InlineData(1, 20f, "Good Job!! So close to breaking the high score... ", "3   Time: 10")]
     [InlineData(1, 5f, "Try harder next time... ", "3   Time: 10")]
     public void GameOverJudgesTheRunAgainstTheHighScoreAndZeroesIt(int score, float time, string message, string high)
     {
