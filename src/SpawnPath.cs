@@ -38,7 +38,7 @@ public class SpawnPath : MonoBehaviour {
             else {
                 // State tracks which axis is main, so fences are rotated across the path.
                 state = !state;
-                Vector3 old = direction;
+                Vector3 old = mainD;
                 direction = otherD;
                 mainD = direction;
                 otherD = old;

@@ -127,17 +127,19 @@ public class GameTests
     [Fact]
     public void PathPiecesSpawnApartOnlyDuringTheRunWithAShieldAboveEach()
     {
-        UnityEngine.Random.InitState(1);
+        // The first piece of this seed turns, to +x.
+        UnityEngine.Random.InitState(4);
         Engine.Load(1);
         Steps(6);
         Assert.Null(Named("path"));
         Game.Step("Return");
         MonoBehaviour.Destroy(Named("viking"));
-        Steps(20);
+        Steps(60);
 
         var pieces = Engine.objects.Where(o => o.name == "path").Select(o => o.transform.position).ToList();
-        Assert.True(pieces.Count > 3);
-        AssertAt(0, 5, 7, pieces[0]);
+        Assert.True(pieces.Count > 10);
+        Assert.Equal(pieces.Count, pieces.Distinct().Count());
+        AssertAt(7, 5, 0, pieces[0]);
         for (int i = 1; i < pieces.Count; i++)
         {
             Vector3 step = pieces[i] - pieces[i - 1];
