@@ -31,12 +31,11 @@ public static class Game
         Input.held.Clear();
         foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
-            MethodInfo button = typeof(MainMenu).GetMethod(word, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             if (Enum.IsDefined(typeof(KeyCode), word))
             {
                 Input.held.Add(Enum.Parse<KeyCode>(word));
             }
-            else if (button != null)
+            else if (typeof(MainMenu).GetMethod(word, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) is MethodInfo button)
             {
                 button.Invoke(Find<MainMenu>(), null);
             }

@@ -96,8 +96,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers)
         {
-            Vector3 angles = rotation.eulerAngles + eulers;
-            rotation = Quaternion.Euler(angles.x, angles.y, angles.z);
+            rotation.eulerAngles += eulers;
         }
 
         public void LookAt(Transform target)
