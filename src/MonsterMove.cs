@@ -5,7 +5,7 @@ public class MonsterMove : MonoBehaviour {
     public Transform player;
     public PlayerMovement pm;
     /// <summary>
-    /// Static and never reset, so speed-ups from PlayerMovement persist into later runs.
+    /// Static so that PlayerMovement can raise it; Start sets it back to 5 for each run.
     /// </summary>
     public static float speed = 5;
     private CharacterController charCon;
@@ -13,6 +13,7 @@ public class MonsterMove : MonoBehaviour {
     private void Start()
     {
         charCon = GetComponent<CharacterController>();
+        speed = 5;
     }
 
     void Update () {

@@ -86,10 +86,7 @@ public class PlayerMovement : MonoBehaviour {
             {
                 moveV.y = jumpHeight;
             }
-            // Applies jump motion, then SimpleMove for gravity, then forward running along the
-            // current facing.
-            myCharCon.Move(moveV * Time.deltaTime);
-            myCharCon.SimpleMove(new Vector3(0, 0, 0));
+            // Forward running along the current facing; the jump motion and gravity follow below.
             myCharCon.Move(transform.forward * speed * Time.deltaTime);
         }
 
@@ -198,7 +195,7 @@ public class PlayerMovement : MonoBehaviour {
                 }
             }
         }
-        // Runs every frame, including the pre-play walking and after the play branch.
+        // Runs every frame, once, both before and during play.
         myCharCon.Move(moveV * Time.deltaTime);
         myCharCon.SimpleMove(new Vector3(0, 0, 0));
     }

@@ -89,10 +89,12 @@ public class GameTests
         Assert.Equal(0.2f, ScoringSystem.time, 3);
 
         PlayerMovement pm = Game.Find<PlayerMovement>();
-        float monsterSpeed = MonsterMove.speed;
         ScoringSystem.time = 10;
         Game.Step("");
-        Assert.Equal((8f, monsterSpeed + 1), (pm.speed, MonsterMove.speed));
+        Assert.Equal((8f, 6f), (pm.speed, MonsterMove.speed));
+
+        Game.Step("StartGame");
+        Assert.Equal((7f, 5f), (Game.Find<PlayerMovement>().speed, MonsterMove.speed));
     }
 
     [Fact]
