@@ -197,7 +197,7 @@ public class PlayerMovement : MonoBehaviour {
         }
         // Runs every frame, once, both before and during play.
         myCharCon.Move(moveV * Time.deltaTime);
-        myCharCon.SimpleMove(new Vector3(0, 0, 0));
+        myCharCon.SimpleMove(Vector3.zero);
     }
 
     void GameOver()
